@@ -15,10 +15,9 @@ internal sealed class TcpPortDialog : Form {
     public string Address { get { return txtAddress.Text.Trim(); } }
     public string PortName { get { return txtName.Text.Trim(); } }
     public int PortNumber {
-        // Anything that is not an integer, including an empty box, falls back to 9100, so OK never
-        // rejects blank or non-numeric text; only parsed values of 0, negative or above 65535 are
-        // refused.
-        get { int p; return int.TryParse(txtPort.Text.Trim(), out p) ? p : 9100; }
+        // Anything that is not an integer, including an empty box, reads as 0, so OK refuses it
+        // as it does 0, negative and values above 65535.
+        get { int p; return int.TryParse(txtPort.Text.Trim(), out p) ? p : 0; }
     }
 
     public TcpPortDialog() {

@@ -50,6 +50,8 @@ public class TcpPortDialogTests {
     [InlineData("my printer", "9100", null)]
     [InlineData("10.0.0.5", "0", null)]
     [InlineData("10.0.0.5", "65536", null)]
+    [InlineData("10.0.0.5", "abc", null)]
+    [InlineData("10.0.0.5", "", null)]
     [InlineData("10.0.0.5", "9100", "   ")]
     public void BadInputWarnsAndKeepsTheDialogOpen(string address, string port, string name) {
         using (TcpPortDialog dialog = new TcpPortDialog()) {
