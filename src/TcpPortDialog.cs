@@ -62,9 +62,9 @@ internal sealed class TcpPortDialog : Form {
 
         // Suggest a port name from the address unless the user has typed their own.
         txtAddress.TextChanged += delegate { if (!nameEdited) txtName.Text = "IP_" + txtAddress.Text.Trim(); };
-        // KeyPress fires only for typed characters, so pasting a name or deleting with Backspace
-        // or Delete never sets the flag, and later address edits overwrite that name.
-        txtName.KeyPress += delegate { nameEdited = true; };
+        // Any change made in the name box counts, typed, deleted, pasted or cut; the suggestion is
+        // written while the address box has the focus, so it does not.
+        txtName.TextChanged += delegate { if (txtName.Focused) nameEdited = true; };
 
         Button ok = new Button();
         ok.Text = "OK";

@@ -67,5 +67,18 @@ public class TcpPortDialogTests {
             Assert.Equal(DialogResult.Cancel, dialog.DialogResult);
         }
     }
+
+    [Fact]
+    public void TheNameFollowsTheAddressUntilEditedWithoutTyping() {
+        using (TcpPortDialog dialog = new TcpPortDialog()) {
+            Press(dialog, dialog.CancelButton, "10.0.0.5");
+            Box(dialog, 0).Text = "10.0.0.50";
+            Assert.Equal("IP_10.0.0.50", dialog.PortName);
+            Box(dialog, 2).Focus();
+            Box(dialog, 2).Text = "front-desk";
+            Box(dialog, 0).Text = "10.0.0.51";
+            Assert.Equal("front-desk", dialog.PortName);
+        }
+    }
 }
 }
