@@ -71,7 +71,8 @@ public class TcpPortDialogTests {
     [Fact]
     public void TheNameFollowsTheAddressUntilEditedWithoutTyping() {
         using (TcpPortDialog dialog = new TcpPortDialog()) {
-            Press(dialog, dialog.CancelButton, "10.0.0.5");
+            dialog.Show();
+            Box(dialog, 0).Text = "10.0.0.5";
             Box(dialog, 0).Text = "10.0.0.50";
             Assert.Equal("IP_10.0.0.50", dialog.PortName);
             Box(dialog, 2).Focus();
